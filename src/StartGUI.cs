@@ -108,7 +108,7 @@ public class StartGUI : MonoBehaviour
 		}
 		
 		// Left edge sums to 0.40625 of the width. On a 1280-wide screen that is x=520, width 240.
-		if (GUI.Button (new Rect ((0.15625f*Screen.width)+(0.05625f*Screen.width)+(0.1875f*Screen.width), 0.675f*Screen.height, 0.1875f*Screen.width, 0.3125f*Screen.height), string.Empty, menuSkin.customStyles [3])) {
+		if (GUI.Button (new Rect ((0.15625f*Screen.width)+(0.0625f*Screen.width)+(0.1875f*Screen.width), 0.675f*Screen.height, 0.1875f*Screen.width, 0.3125f*Screen.height), string.Empty, menuSkin.customStyles [3])) {
 			gameSound=!gameSound;
 			if(gameSound)
 			{

@@ -115,7 +115,7 @@ public class collider1 : MonoBehaviour {
 				if(chance < 1) 
 				{
 					// Time.timeScale 0 freezes physics, so no further collisions arrive after
-					// failure. The retry and next buttons set it back to 1 before loading.
+					// failure. Every button sets it back to 1 before loading.
 					Time.timeScale=0;
 					status = "failed";
 					if(isDeathAds )
@@ -185,6 +185,7 @@ public class collider1 : MonoBehaviour {
 			{
 				Debug.Log ("Main Menu Ads");
 				GameObject.Find("Ads").SendMessage ("ShowInterstitial");
+				Time.timeScale = 1;
 				Application.LoadLevel("main");
 			}
 			
@@ -224,6 +225,7 @@ public class collider1 : MonoBehaviour {
 			{
 				Debug.Log ("Main Menu Ads");
 				GameObject.Find ("Ads").SendMessage ("ShowInterstitial");
+				Time.timeScale = 1;
 				Application.LoadLevel("main");
 			}
 			else if(GUI.Button(new Rect(Screen.width*0.5f-Screen.width*0.125f/2,Screen.height*0.5f,Screen.width*0.125f,Screen.height*(60/288f)),string.Empty,Restart))
