@@ -145,7 +145,7 @@ namespace UnityEngine
 		}
 
 		public static void Box(Rect position, string text) { Draw("Box", position, text, null); }
-		public static void Box(Rect position, string text, GUIStyle style) { Draw("Box", position, text, null); }
+		public static void Box(Rect position, string text, GUIStyle style) { Box(position, text); }
 		public static void Label(Rect position, Texture image) { Draw("Label", position, string.Empty, image); }
 	}
 
