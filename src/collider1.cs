@@ -240,7 +240,6 @@ public class collider1 : MonoBehaviour {
 			{
 				Debug.Log ("Next Ads");
 				GameObject.Find ("Ads").SendMessage ("ShowInterstitial");
-				Time.timeScale = 1;
 				
 				levelname =  Application.loadedLevelName.ToString();
 				// Scene names are expected as "level_N". "level_4" splits to ["level","4"], giving
@@ -251,9 +250,10 @@ public class collider1 : MonoBehaviour {
 				leveltrack++;
 				
 				// Only levels 1 to 11 are loaded. Past that, the button logs and stays on this
-				// screen.
+				// screen with time still frozen.
 				if(leveltrack>0 && leveltrack<12)
 				{
+					Time.timeScale = 1;
 					Application.LoadLevel("level_"+leveltrack);
 				}
 				else

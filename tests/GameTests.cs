@@ -113,9 +113,11 @@ public class GameTests
 	[Fact]
 	public void NextAfterTheLastLevelStays()
 	{
-		string[] frames = Run(Enumerable.Repeat("hit win1\n" + Next, 11).Prepend(Play).ToArray());
+		string[] frames = Run(Enumerable.Repeat("hit win1\n" + Next, 11).Prepend(Play).Append("wait 3\nhit otherCar").ToArray());
 		Assert.Equal("level_11", Application.loadedLevelName);
-		Assert.EndsWith("Game End \nGUIText \"Chances: 3\"\n", frames[^1]);
+		Assert.EndsWith("Game End \nGUIText \"Chances: 3\"\n", frames[^3]);
+		// Time stays frozen, so a hit no longer costs a star
+		Assert.Contains("\"\" threeStar", frames[^1]);
 	}
 
 	[Fact]
