@@ -194,7 +194,7 @@ public class collider1 : MonoBehaviour {
 				Debug.Log ("Restart Ads");
 				GameObject.Find ("Ads").SendMessage ("ShowAds");
 				Time.timeScale = 1;
-				Application.LoadLevel(Application.loadedLevelName.ToString());
+				Application.LoadLevel(Application.loadedLevelName);
 				
 			}
 		}
@@ -233,7 +233,7 @@ public class collider1 : MonoBehaviour {
 				Debug.Log ("Restart Ads");
 				GameObject.Find ("Ads").SendMessage ("ShowAds");
 				Time.timeScale = 1;
-				Application.LoadLevel(Application.loadedLevelName.ToString());
+				Application.LoadLevel(Application.loadedLevelName);
 				
 			}
 			else if(GUI.Button(new Rect(Screen.width*0.615f,Screen.height*0.5f,Screen.width*0.125f,Screen.height*(60/288f)),string.Empty,next))
@@ -241,7 +241,7 @@ public class collider1 : MonoBehaviour {
 				Debug.Log ("Next Ads");
 				GameObject.Find ("Ads").SendMessage ("ShowInterstitial");
 				
-				levelname =  Application.loadedLevelName.ToString();
+				levelname =  Application.loadedLevelName;
 				// Scene names are expected as "level_N". "level_4" splits to ["level","4"], giving
 				// 5 next. A name without "_" throws here.
 				levelNameArray = levelname.Split("_"[0]);
