@@ -244,7 +244,7 @@ public class collider1 : MonoBehaviour {
 				levelname =  Application.loadedLevelName;
 				// Scene names are expected as "level_N". "level_4" splits to ["level","4"], giving
 				// 5 next. A name without "_" throws here.
-				levelNameArray = levelname.Split("_"[0]);
+				levelNameArray = levelname.Split('_');
 				leveltrack = int.Parse(levelNameArray[1]);
 				
 				leveltrack++;
